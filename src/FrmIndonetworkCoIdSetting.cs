@@ -4,6 +4,7 @@ namespace Obsalin
     using System.Windows.Forms;
     using Sunny.UI;
     using System.Collections.Generic;
+    using System.Text.RegularExpressions;
 
     public partial class FrmIndonetworkCoIdSetting : Sunny.UI.UIEditForm
     {
@@ -180,7 +181,9 @@ namespace Obsalin
             string value = "";
             try
             {
-                FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("[^0-9*]", "");
+                int caretFromEnd = FilterPhoneInitial.SelectionStart - FilterPhoneInitial.Text.Length;
+                FilterPhoneInitial.Text = Regex.Replace(FilterPhoneInitial.Text, "[^0-9*\r\n]", "");
+                FilterPhoneInitial.SelectionStart = Math.Max(0, FilterPhoneInitial.Text.Length + caretFromEnd);
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
                 if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {

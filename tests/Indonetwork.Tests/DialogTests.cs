@@ -89,7 +89,8 @@ public class DialogTests
         using (var form = Open(new AppSession("c", "n", new AppSettings())))
         {
             Get<ComboBox>(form, "PhoneFormat").SelectedIndex = 1;
-            Get<TextBox>(form, "FilterPhoneInitial").Text = "81" + Environment.NewLine + "85";
+            Get<TextBox>(form, "FilterPhoneInitial").Text = "8a1" + Environment.NewLine + "85";
+            Assert.Equal("81" + Environment.NewLine + "85", Get<TextBox>(form, "FilterPhoneInitial").Text);
             Assert.Equal("6281]+,6285]+" + Environment.NewLine + BaseConfig<CT>.Current.PhoneInitial, Get<Label>(form, "FilterPhoneInitialInfo").Text);
         }
     }
