@@ -74,8 +74,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            AppSettings settings = new AppSettings();
-            SetCfg(settings);
+            SetCfg(new AppSettings());
         }
 
 
@@ -202,7 +201,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug("" + ex.Message, "ᖚᖭᖭᖰᖭ");
+                App.Debug(ex.Message, "ᖚᖭᖭᖰᖭ");
             }
             FilterPhoneInitialInfo.Text = value + Environment.NewLine + Sunny.UI.BaseConfig<CT>.Current.PhoneInitial;
         }
