@@ -190,12 +190,12 @@ namespace Obsalin
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
                         string[] lines = FilterPhoneInitial.Text.Split(Environment.NewLine, StringSplitOptions.None);
-                        List<string> MyList = new List<string>();
+                        List<string> patterns = new List<string>();
                         foreach (string line in lines)
                         {
-                            MyList.Add(clean + line + "]+");
+                            patterns.Add(clean + line + "]+");
                         }
-                        value = string.Join(",", MyList);
+                        value = string.Join(",", patterns);
                     }
                 }
             }
